@@ -221,9 +221,9 @@ namespace LZW
       Trace.WriteLine("" + firstStat, "firstStat");
       Trace.WriteLine("" + lastStat, "lastStat");
       Trace.WriteLine("" + StatList.Count, "statCount");
-      // The bit-rate scale tops out at the largest index width, so a rate equal to that width
-      // reaches the top.
-      float fBitScale = Dictionary.MAX_BITS_PER_INDEX;
+      // The bit-rate scale matches the axis: 15 grid rows of 0.8 bits each, so the full height
+      // reads 12 bits per byte and a rate of 8 lies on the heavy line of row 10.
+      float fBitScale = 12;
       float heightPerBit = inBarRect.Height / fBitScale;
       // Ten pixels of headroom keep the tallest bar and time point below the scroll strip.
       double heightPerByte = (double)(inBarRect.Height-10) / (double)CompressInfo.MaxFileSize;
