@@ -457,9 +457,9 @@ namespace LZW {
 			FileStream srcStream = new FileStream(path, FileMode.Open, System.IO.FileAccess.Read);
 			using (BinaryReader srcReader = new BinaryReader(srcStream)) {
 				string word = "";
-				// The loop runs once per byte of stream length, while ReadChar can read more than
-				// one byte per char.
-				for (int i = 0; i < srcReader.BaseStream.Length; i++) {
+				// The loop runs until the end of the stream, since ReadChar can read more than one
+				// byte per char.
+				while (srcReader.PeekChar() != -1) {
 					char ch = srcReader.ReadChar();
 					switch (ch) {
 						// Both CR and LF end a word and empty words are skipped, so CRLF line
@@ -475,6 +475,9 @@ namespace LZW {
 							word = word + ch;
 							break;
 						}
+					}
+				if (word.Length > 0) {
+					words.Add(word);
 					}
 				}
 			}
@@ -516,23 +519,21 @@ namespace LZW {
 			string name = "";
 			StreamWriter dstWriter = null;
 			for (int i = 1; i <= filesCount; i++) {
+				int size = getNextSize(i-1);
+				// -1 means the next size would pass maxSize, so no file is created for it.
+				if (size == -1) {
+					return;
+					}
 				name = initDirectory + i.ToString(format) + " " + textBoxFile.Text;
-				dstWriter = new StreamWriter(name, false, System.Text.Encoding.Default);
+				dstWriter = new StreamWriter(name, false, System.Text.Encoding.GetEncoding("iso-8859-1"));
 				if (dstWriter == null) {
 					return;
 					}
 				
 				// Write contents
-				int size = getNextSize(i-1);
-				// -1 means the next size would pass maxSize. The file for this index has already
-				// been created by then and is closed empty.
-				if (size == -1) {
-					dstWriter.Close();
-					return;
-					}
 				for (int j = 0; j < size; j++) {
-					// Each char from 0 to 255 is encoded with Encoding.Default, so the number of
-					// bytes on disk depends on the system code page and need not equal size.
+					// Latin-1 writes each char from 0 to 255 as the one byte of that value, with
+					// no byte-order mark, so the file holds exactly size bytes.
 					dstWriter.Write((char)r.Next(256));
 					}
 				
@@ -549,18 +550,17 @@ namespace LZW {
 			int wordsCount = words.Count;
 			StreamWriter dstWriter = null;
 			for (int i = 1; i <= filesCount; i++) {
+				int size = getNextSize(i-1);
+				if (size == -1) {
+					return;
+					}
 				name = initDirectory + i.ToString(format) + " " + textBoxFile.Text;
-				dstWriter = new StreamWriter(name, false, System.Text.Encoding.Default);
+				dstWriter = new StreamWriter(name, false, new System.Text.UTF8Encoding(false));
 				if (dstWriter == null) {
 					return;
 					}
 				
 				// Write contents
-				int size = getNextSize(i-1);
-				if (size == -1) {
-					dstWriter.Close();
-					return;
-					}
 				int rand = 0;
 				// The loop stops only after a whole word and its trailing space have been written,
 				// so a file can exceed size by up to one word plus a space.
