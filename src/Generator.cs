@@ -675,7 +675,8 @@ namespace LZW {
 
 		private void buttonOK_Click(object sender, System.EventArgs e) {
 			Generate();
-			Hide();
+			// Setting the result ends the dialog; Hide() alone leaves Mono's modal loop running.
+			DialogResult = DialogResult.OK;
 			}
 
 		private void radioButtonMethod_CheckedChanged(object sender, System.EventArgs e) {

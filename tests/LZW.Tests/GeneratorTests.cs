@@ -12,11 +12,12 @@ namespace LZW.Tests
 	{
 		static readonly string[] Names = { "1 test.txt", "2 test.txt", "3 test.txt", "4 test.txt", "5 test.txt" };
 
+		static DialogResult result;
+
 		static string Generate(bool mul, bool regular, string min, string max, string delta)
 		{
 			string dir = Path.Combine(TempDir(), "typed");
 			Generator gen = new Generator();
-			Call(gen, "Generator_Load", gen, EventArgs.Empty);
 			Get<TextBox>(gen, "textBoxDirectory").Text = dir;
 			Call(gen, "textBoxDirectory_Leave", gen, EventArgs.Empty);
 			Get<RadioButton>(gen, mul ? "radioButtonMul" : "radioButtonAdd").Checked = true;
@@ -25,7 +26,21 @@ namespace LZW.Tests
 			Get<TextBox>(gen, "textBoxMaxSize").Text = max;
 			Get<TextBox>(gen, "textBoxDeltaSize").Text = delta;
 			Call(gen, "textBoxSize_Leave", gen, EventArgs.Empty);
-			Call(gen, "buttonOK_Click", gen, EventArgs.Empty);
+
+			// OK is pressed once the dialog runs; a dialog still open a tick later is closed.
+			int ticks = 0;
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += (sender, e) =>
+			{
+				if (ticks++ == 0)
+					Call(gen, "buttonOK_Click", gen, EventArgs.Empty);
+				else
+					gen.Close();
+			};
+			timer.Start();
+			result = gen.ShowDialog();
+			timer.Dispose();
+			gen.Dispose();
 			return dir;
 		}
 
@@ -38,6 +53,7 @@ namespace LZW.Tests
 		public void AddMethodWritesNumberedFilesOfEachSize()
 		{
 			string dir = Generate(false, false, "10", "100", "30");
+			Assert.Equal(DialogResult.OK, result);
 			Assert.Equal(Names.Take(4), FileNames(dir));
 			Assert.Equal(new long[] { 10, 40, 70, 100 }, Names.Take(4).Select(n => new FileInfo(Path.Combine(dir, n)).Length));
 
