@@ -52,6 +52,7 @@ namespace LZW.Tests
 
 		public static string TempDir()
 		{
+			// No "LZ" in the folder's name: Decompress looks for it anywhere in the path.
 			string dir = Path.Combine(Path.GetTempPath(), "codec-tests", Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
 			return dir;
