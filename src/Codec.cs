@@ -713,7 +713,12 @@ namespace LZW
         public int DictSize
         {
             get { return dictSize; }
-            set { dictSize = Math.Max(INIT_SIZE, Math.Min(value, MAX_DICTIONARY_SIZE)); }
+            // rounded up to the power of two that the file's header records, 512 to 65536
+            set
+            {
+                dictSize = 2 * INIT_SIZE;
+                while (dictSize < Math.Min(value, MAX_DICTIONARY_SIZE)) dictSize <<= 1;
+            }
         }
 
         private Node[] nodes;

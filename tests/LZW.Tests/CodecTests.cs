@@ -104,7 +104,7 @@ namespace LZW.Tests
 		}
 
 		[Fact]
-		public void DictionarySizeThatIsNotANumberKeepsTheLastSize()
+		public void TypedDictionarySizeIsCheckedAndTakenUpToAPowerOfTwo()
 		{
 			CheckAllCoders("1024", true);
 			string file = Path.Combine(TempDir(), "a.txt");
@@ -116,6 +116,19 @@ namespace LZW.Tests
 			Assert.Contains("WARNING!!! - Invalid size of dictionary.", Log(form));
 			Assert.Equal("1024", Get<ComboBox>(form, "comboBoxDictSize").Text);
 			Assert.Equal(1024, Dictionary.GetInstance().DictSize);
+
+			// a size between powers of two is taken up to the one the file's header records
+			byte[] data = Sample(false, 30000);
+			File.WriteAllBytes(file, data);
+			Get<ComboBox>(form, "comboBoxDictSize").Text = "1000";
+			Click(form, "menuItemCompress");
+			Assert.Equal("1024", Get<ComboBox>(form, "comboBoxDictSize").Text);
+			foreach (string coder in Coders)
+			{
+				Call(form, "SelectFile", file + "." + coder);
+				Click(form, "menuItemDecompress");
+				Assert.Equal(data, File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(file), "dcmp_a.txt")));
+			}
 		}
 
 		[Fact]
