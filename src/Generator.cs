@@ -568,7 +568,7 @@ namespace LZW {
 					rand = r.Next(wordsCount);
 					dstWriter.Write(words[rand] as string);
 					dstWriter.Write(" ");
-					j += (words[rand] as string).Length + 1;
+					j += dstWriter.Encoding.GetByteCount((words[rand] as string) + " ");
 					}
 				
 				dstWriter.Close();

@@ -90,7 +90,10 @@ namespace LZW.Tests
 			try
 			{
 				string dir = Generate(false, true, "2000", "2000", "10");
-				string[] words = File.ReadAllText(Path.Combine(dir, "1 test.txt")).TrimEnd(' ').Split(' ');
+				string file = Path.Combine(dir, "1 test.txt");
+				string[] words = File.ReadAllText(file).TrimEnd(' ').Split(' ');
+				// sizes are in bytes: at most one word ("płotek", 7 bytes) and a space over
+				Assert.InRange(new FileInfo(file).Length, 2000, 2008);
 				Assert.Equal(new[] { "kotek", "na", "płotek", "wlazł" }, words.Distinct().OrderBy(w => w, StringComparer.Ordinal));
 			}
 			finally
