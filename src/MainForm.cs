@@ -640,9 +640,9 @@ namespace LZW
 
 			// set filename to codec
 			Codec.GetInstance().FileName = filename;
-			// LastIndexOf returns -1 when there is no backslash, so i becomes 0 and the whole name
-			// is used as the title.
-			int i = filename.LastIndexOf(@"\") + 1;
+			// LastIndexOf returns -1 when there is no directory separator, so i becomes 0 and the
+			// whole name is used as the title.
+			int i = filename.LastIndexOf(Path.DirectorySeparatorChar) + 1;
 			this.Text = "LZW codec/decodec - " + filename.Substring(i,filename.Length - i);
 		}
 
@@ -682,7 +682,7 @@ namespace LZW
 			ChangeDictSize();
 
 			string filename = Codec.GetInstance().FileName;
-			int i = filename.LastIndexOf(@"\") + 1;
+			int i = filename.LastIndexOf(Path.DirectorySeparatorChar) + 1;
 			// One statistics entry is opened per file; each selected variant is then compressed in
 			// turn into that entry.
 			Statistics.GetInstance().NewInfo(filename.Substring(i, filename.Length - i));

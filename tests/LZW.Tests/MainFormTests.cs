@@ -45,8 +45,9 @@ namespace LZW.Tests
 		[Fact]
 		public void SelectedFileGoesToTheCodecAndTitle()
 		{
-			Call(form, "SelectFile", @"C:\data\book.txt");
-			Assert.Equal(@"C:\data\book.txt", Codec.GetInstance().FileName);
+			string file = Path.Combine(Path.GetTempPath(), "data", "book.txt");
+			Call(form, "SelectFile", file);
+			Assert.Equal(file, Codec.GetInstance().FileName);
 			Assert.Equal("LZW codec/decodec - book.txt", form.Text);
 		}
 
