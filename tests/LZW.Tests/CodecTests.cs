@@ -30,6 +30,16 @@ namespace LZW.Tests
 			Get<CheckBox>(form, "checkBoxResetDictionary").Checked = reset;
 		}
 
+		void DecompressGivesBack(string file, byte[] data)
+		{
+			foreach (string coder in Coders)
+			{
+				Call(form, "SelectFile", file + "." + coder);
+				Click(form, "menuItemDecompress");
+				Assert.Equal(data, File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(file), "dcmp_" + Path.GetFileName(file))));
+			}
+		}
+
 		[Theory]
 		[InlineData(false, true)]
 		[InlineData(false, false)]
@@ -49,12 +59,7 @@ namespace LZW.Tests
 			// whatever the dictionary was left at.
 			Dictionary.GetInstance().DictSize = 65536;
 			Dictionary.GetInstance().ResetEnable = !reset;
-			foreach (string coder in Coders)
-			{
-				Call(form, "SelectFile", file + "." + coder);
-				Click(form, "menuItemDecompress");
-				Assert.Equal(data, File.ReadAllBytes(Path.Combine(dir, "dcmp_in.dat")));
-			}
+			DecompressGivesBack(file, data);
 			Assert.Equal(!reset, Log(form).Contains("Reset count (Entire): 0"));
 		}
 
@@ -123,12 +128,7 @@ namespace LZW.Tests
 			Get<ComboBox>(form, "comboBoxDictSize").Text = "1000";
 			Click(form, "menuItemCompress");
 			Assert.Equal("1024", Get<ComboBox>(form, "comboBoxDictSize").Text);
-			foreach (string coder in Coders)
-			{
-				Call(form, "SelectFile", file + "." + coder);
-				Click(form, "menuItemDecompress");
-				Assert.Equal(data, File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(file), "dcmp_a.txt")));
-			}
+			DecompressGivesBack(file, data);
 		}
 
 		[Fact]
