@@ -107,6 +107,9 @@ namespace LZW
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show(ex.ToString());
+                // a failed run is not reported as saved, nor timed
+                MainForm.GetInstance().CompressionProgress = 0;
+                return;
             }
             finally
             {
@@ -340,7 +343,7 @@ namespace LZW
                 Output.GetInstance().Print("File '" + FileName + "' does not exist!");
                 return;
             }
-            if (FileName.LastIndexOf("LZ") == -1)
+            if (Path.GetExtension(FileName).ToUpper().IndexOf("LZ") == -1)
             {
                 Output.GetInstance().Print("File '" + FileName + "' is invalid.");
                 return;
@@ -394,6 +397,8 @@ namespace LZW
             catch (Exception e)
             {
                 System.Windows.Forms.MessageBox.Show(e.ToString());
+                MainForm.GetInstance().CompressionProgress = 0;
+                return;
             }
             finally
             {

@@ -100,7 +100,9 @@ namespace LZW.Tests
 		[Fact]
 		public void DecompressOfANameWithoutLZIsInvalid()
 		{
-			string file = Path.Combine(TempDir(), "plain.bin");
+			// no extension, in a folder whose name has LZ in it
+			string file = Path.Combine(TempDir(), "LZ", "plain");
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
 			File.WriteAllBytes(file, new byte[] { 1, 2, 3 });
 			Call(form, "SelectFile", file);
 			Click(form, "menuItemDecompress");

@@ -52,7 +52,6 @@ namespace LZW.Tests
 
 		public static string TempDir()
 		{
-			// No "LZ" in the folder's name: Decompress looks for it anywhere in the path.
 			string dir = Path.Combine(Path.GetTempPath(), "codec-tests", Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
 			return dir;
