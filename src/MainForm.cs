@@ -627,14 +627,17 @@ namespace LZW
 		/// <param name="filename">Name of the file or empty string</param>
 		private void SelectFile(string filename)
 		{
-			// An empty name opens the dialog. If the user cancels, the empty name is still passed
-			// to the codec.
+			// An empty name opens the dialog. If the user cancels, the file selected before stays.
 			if(filename == "")
 			{
 				// show open file dialog
 				if(openFileDialog.ShowDialog(this) == DialogResult.OK)
 				{
 					filename = openFileDialog.FileName;
+				}
+				else
+				{
+					return;
 				}
 			}
 
@@ -658,7 +661,7 @@ namespace LZW
 			{
 				dictSize = int.Parse( comboBoxDictSize.Text );
 			}
-			catch(FormatException)
+			catch(Exception)
 			{
 				// set last valid size
 				dictSize = Dictionary.GetInstance().DictSize;
@@ -725,6 +728,8 @@ namespace LZW
 		{
 			groupBoxSettings.Enabled = bEnable;
 			groupBoxDictionary.Enabled = bEnable;
+			// no other run, file change or exit can start while DoEvents runs in the middle of one
+			menuFile.Enabled = menuOptions.Enabled = AllowDrop = bEnable;
 		}
 
 		/// <summary>
@@ -862,11 +867,15 @@ namespace LZW
 					rec.Width = sbdevent.Bounds.Width - rec.X;
 					g.SetClip(rec,System.Drawing.Drawing2D.CombineMode.Replace);
 					g.DrawString(strProgress, statusBar.Font, sb1, sbdevent.Bounds, sf);
+					sf.Dispose();
+					sb1.Dispose();
+					sb2.Dispose();
 				}
 				else
 				{
 					SolidBrush sb = new SolidBrush(sbdevent.BackColor);
 					sbdevent.Graphics.FillRectangle(sb, sbdevent.Bounds);
+					sb.Dispose();
 				}
 			}
 		}
@@ -878,8 +887,8 @@ namespace LZW
 		/// <param name="e"></param>
 		private void MainForm_DragEnter(object sender, System.Windows.Forms.DragEventArgs e)
 		{
-			// say 'move'
-			e.Effect = DragDropEffects.Move;
+			// say 'copy', the files are only read
+			e.Effect = DragDropEffects.Copy;
 		}
 
 		/// <summary>
@@ -919,9 +928,9 @@ namespace LZW
 				{
 					SelectFile( files[i] );
 
-					// Names containing ".LZ" are decompressed and all others are compressed. The
-					// check is case-sensitive and matches anywhere in the path.
-					if(files[i].LastIndexOf(".LZ") == -1)
+					// Names with an extension starting ".LZ", in any case, are decompressed and all
+					// others are compressed.
+					if(Path.GetExtension(files[i]).ToUpper().IndexOf(".LZ") == -1)
 					{
 						Compress();
 					}

@@ -72,7 +72,13 @@ namespace LZW.Tests
 			string file = Path.Combine(dir, "text.txt");
 			File.WriteAllBytes(file, Sample(false, 5000));
 			Call(form, "SelectFile", file);
+			// the last line of a run is printed while it still runs
+			bool[] duringRun = null;
+			Get<ListBox>(form, "listBoxOutput").SelectedIndexChanged += (sender, e) =>
+				duringRun = new[] { Get<MenuItem>(form, "menuFile").Enabled, Get<MenuItem>(form, "menuOptions").Enabled, form.AllowDrop };
 			Click(form, "menuItemCompress");
+			Assert.Equal(new[] { false, false, false }, duringRun);
+			Assert.True(form.AllowDrop);
 
 			Assert.False(File.Exists(file + ".LZWM"));
 			CompressInfo info = Statistics.GetInstance().GetLastInfo();
