@@ -480,6 +480,10 @@ namespace LZW {
 					words.Add(word);
 					}
 				}
+			// An empty list file also leaves the built-in words.
+			if (words.Count == 0) {
+				words.AddRange(DEFAULTWORDS);
+				}
 			}
 
 		GetNextSizeDelegate getNextSize = null;
@@ -601,12 +605,10 @@ namespace LZW {
 				return (maxSize-minSize)/deltaSize+1;
 				}
 			else if (radioButtonMul.Checked) {
-				// The log of each bound is rounded to the nearest whole power, so the count is the
-				// number of powers between them, counting both ends. Example: min 10, max 1000000,
-				// factor 10 gives 6 - 1 + 1 = 6 files.
-				int max = (int)(Math.Log(maxSize, deltaSize) + 0.5);
-				int min = (int)(Math.Log(minSize, deltaSize) + 0.5);
-				return max-min+1;
+				// The count is the number of whole factors that fit from min to max, plus the first
+				// file. Example: min 10, max 400000, factor 10 gives 4 + 1 = 5 files, up to 100000.
+				int max = (int)(Math.Log((double)maxSize / minSize, deltaSize) + 1e-9);
+				return max+1;
 				}
 			return 0;
 			}
@@ -689,8 +691,15 @@ namespace LZW {
 
 		private void textBoxDirectory_Leave(object sender, System.EventArgs e) {
 			string path = textBoxDirectory.Text;
-			if (!Directory.Exists(path)) {
-				Directory.CreateDirectory(path);
+			try {
+				if (!Directory.Exists(path)) {
+					Directory.CreateDirectory(path);
+					}
+				}
+			catch (Exception) {
+				// A path that cannot be created, an empty one among them, keeps the previous one.
+				path = initDirectory;
+				textBoxDirectory.Text = path;
 				}
 			// The typed path is stored without a trailing backslash. Generate adds one.
 			initDirectory = path;

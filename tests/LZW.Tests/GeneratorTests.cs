@@ -115,7 +115,20 @@ namespace LZW.Tests
 			Assert.Equal("10000000", Get<TextBox>(gen, "textBoxDeltaSize").Text);
 			Assert.Equal("File count: 1", Get<Label>(gen, "labelFileCount").Text);
 			Get<RadioButton>(gen, "radioButtonMul").Checked = true;
-			Assert.Equal("File count: 2", Get<Label>(gen, "labelFileCount").Text);
+			Assert.Equal("File count: 1", Get<Label>(gen, "labelFileCount").Text);
+		}
+
+		[Fact]
+		public void DirectoryThatCannotBeMadeKeepsThePreviousOne()
+		{
+			Generator gen = new Generator();
+			TextBox box = Get<TextBox>(gen, "textBoxDirectory");
+			string dir = TempDir();
+			box.Text = dir;
+			Call(gen, "textBoxDirectory_Leave", gen, EventArgs.Empty);
+			box.Text = "";
+			Call(gen, "textBoxDirectory_Leave", gen, EventArgs.Empty);
+			Assert.Equal(dir, box.Text);
 		}
 	}
 }
