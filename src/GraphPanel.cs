@@ -132,6 +132,11 @@ namespace LZW
       // meet.
       Statistics.GetInstance().DrawLegend(g, bounds);
       Statistics.GetInstance().Draw(g, bounds);
+      font.Dispose();
+      format.Dispose();
+      gridPen.Dispose();
+      majorLinePen.Dispose();
+      p.Dispose();
 
       base.OnPaint (e);
     }

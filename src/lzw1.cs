@@ -294,9 +294,11 @@ namespace LZW
         g.DrawString(info.filename, strFont, Brushes.Black, strRect, sf);
         ++nStat;
       }
+      strFont.Dispose();
+      sf.Dispose();
 
       // Markers are drawn in a second pass so every curve lies beneath them.
-      for (int i=0; i<barCount; ++i)
+      for (int i=0; i<nStat; ++i)
       {
         for (int nMethod=0; nMethod<CompressInfo.NUM_METHODS; ++nMethod)
         {
@@ -333,6 +335,8 @@ namespace LZW
         Rectangle scrollRect = new Rectangle(scrollRectX-SCROLL_RECT_WIDTH, bounds.Top+1, 2*SCROLL_RECT_WIDTH, SCROLL_HEIGHT-2);
         g.FillRectangle(brush, scrollRect);
         g.DrawRectangle(pen, scrollRect);
+        pen.Dispose();
+        brush.Dispose();
       }
     }
 
@@ -382,6 +386,8 @@ namespace LZW
       g.FillRectangle(FILLBRUSH, pLeg.X-RADIUS, pLeg.Y-RADIUS, 2*RADIUS, 2*RADIUS);
       g.DrawRectangle(Pens.Black, pLeg.X-RADIUS, pLeg.Y-RADIUS, 2*RADIUS, 2*RADIUS);
       g.DrawString("time", font, Brushes.Black, pText.X+10, pText.Y);
+      font.Dispose();
+      underlinedFont.Dispose();
     }
 
     /// <summary>
