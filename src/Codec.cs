@@ -735,7 +735,7 @@ namespace LZW
         private int[] nodeID = new int[MAX_DICTIONARY_SIZE];
         private DictComparer dictComparer = new DictComparer();
         private System.Collections.ArrayList copyNodes =
-            new System.Collections.ArrayList(MAX_DICTIONARY_SIZE-256);
+            new System.Collections.ArrayList(MAX_DICTIONARY_SIZE-INIT_SIZE);
 
         public bool IsFull
         {
@@ -750,18 +750,18 @@ namespace LZW
                 nodes[i] = new Node(i);
             }
 
-            for (int i = 256; i < MAX_DICTIONARY_SIZE; i++)
+            for (int i = INIT_SIZE; i < MAX_DICTIONARY_SIZE; i++)
             {
                 copyNodes.Add(new DictElement());
                 nodeID[i] = -1;
             }
 
-            for (int i = 0; i < 256; ++i)
+            for (int i = 0; i < INIT_SIZE; ++i)
             {
                 nodes[i].Letter = (byte)i;
                 nodes[i].Depth = 1;
             }
-            WordsInDict = 256;
+            WordsInDict = INIT_SIZE;
         }
 
         public static Dictionary GetInstance()
@@ -779,7 +779,7 @@ namespace LZW
         {
             for (int i = 0; i < dictSize; ++i)
                 nodes[i].ClearReferences();
-            WordsInDict = 256;
+            WordsInDict = INIT_SIZE;
             dictionaryDepth = 1;
             ResetCount = 0;
         }
@@ -799,9 +799,9 @@ namespace LZW
                 SmartReset();
             else
             {
-                for (int i = 0; i < 256; i++)
+                for (int i = 0; i < INIT_SIZE; i++)
                     nodes[i].Clear();
-                WordsInDict = 256;
+                WordsInDict = INIT_SIZE;
                 dictionaryDepth = 1;
             }
             if (strWriter != null) strWriter.WriteLine("------------------RESET------------------");
@@ -811,7 +811,7 @@ namespace LZW
         private void SmartReset()
         {
             int ii = 0;
-            for (int i = 256; i < this.DictSize; ++i, ++ii)
+            for (int i = INIT_SIZE; i < this.DictSize; ++i, ++ii)
             {
                 DictElement elem = (DictElement)copyNodes[ii];
                 elem.visitCount = nodes[i].VisitCount;
@@ -834,13 +834,13 @@ namespace LZW
             }
 
             /// and repack free space at the end of array
-            int l = 256, r = dictSize - 1;
+            int l = INIT_SIZE, r = dictSize - 1;
             for (; l < dictSize && nodes[l].Used; ++l)
             {
                 ;
             }
 
-            for (; r >= 256 && !nodes[r].Used; --r)
+            for (; r >= INIT_SIZE && !nodes[r].Used; --r)
             {
                 ;
             }
@@ -867,7 +867,7 @@ namespace LZW
             }
 
 
-            for (int i = 256; i < dictSize - remove; ++i)
+            for (int i = INIT_SIZE; i < dictSize - remove; ++i)
             {
                 nodes[i].AssertChildren(true);
             }
@@ -875,7 +875,7 @@ namespace LZW
             int left = dictSize - remove;
             dictionaryDepth = 1;
             /// setup word indices
-            for (int i = 256; i < dictSize; ++i)
+            for (int i = INIT_SIZE; i < dictSize; ++i)
             {
                 nodes[i].WordIndex = i;
                 nodes[i].VisitCount = 0;
@@ -1008,7 +1008,7 @@ namespace LZW
             if (sw == null) return;
 
             int par = 0;
-            for (int i = 256; i < WordsInDict; i++)
+            for (int i = INIT_SIZE; i < WordsInDict; i++)
             {
                 par = (nodes[i].Parent != null)? nodes[i].Parent.WordIndex : -1;
                 sw.WriteLine(nodes[i].WordIndex.ToString("D3") + " - " + par.ToString("D3") + " + " + (char)nodes[i].Letter);
