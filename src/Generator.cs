@@ -498,10 +498,10 @@ namespace LZW {
 
 			getNextSize = null;
 			if (radioButtonAdd.Checked) {
-				getNextSize = new GetNextSizeDelegate(GetNextSizeMethod1);
+				getNextSize = new GetNextSizeDelegate(GetNextSizeAdd);
 				}
 			else if (radioButtonMul.Checked) {
-				getNextSize = new GetNextSizeDelegate(GetNextSizeMethod2);
+				getNextSize = new GetNextSizeDelegate(GetNextSizeMul);
 				}
 
 			// Generate the files
@@ -580,7 +580,7 @@ namespace LZW {
 				}
 			}
 
-		private int GetNextSizeMethod1(int index) {
+		private int GetNextSizeAdd(int index) {
 			int size = minSize + deltaSize * index;
 			if (size > maxSize) {
 				return -1;
@@ -588,7 +588,7 @@ namespace LZW {
 			return size;
 			}
 
-		private int GetNextSizeMethod2(int index) {
+		private int GetNextSizeMul(int index) {
 			// Math.Pow is cast to int before it is multiplied, and the product is an int, so a
 			// large index can wrap past the maxSize check.
 			int size = minSize * (int)Math.Pow(deltaSize, index);
