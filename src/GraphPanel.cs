@@ -92,7 +92,7 @@ namespace LZW
       x = 0;
       // Vertical grid spacing as a float so rounding does not pile up; with a 500 pixel area and
       // 10 columns, lines fall every 50 pixels.
-      float deltaX = (float)bounds.Width / (float)grid.Width;
+      float deltaX = (float)bounds.Width / grid.Width;
       for (int i=1; i<grid.Width; ++i)
       {
         x = (int)(i * deltaX) + bounds.Left;
@@ -102,7 +102,7 @@ namespace LZW
       SizeF stringSize;
       Rectangle stringRect = new Rectangle(0, 0, 0, 0);
       string num;
-      float deltaY = (float)bounds.Height / (float)grid.Height;
+      float deltaY = (float)bounds.Height / grid.Height;
       // Row 0 lies on the bottom axis, so its line is skipped; every tenth row uses the heavier
       // pen.
       for (int i=0; i<grid.Height; ++i)
@@ -114,7 +114,7 @@ namespace LZW
         {
           // Labels go on every other row and step by 0.8 per row, so row 2 reads 1.60 and row 4
           // reads 3.20.
-          num = ((float)(i*0.8f)).ToString("f2");
+          num = (i*0.8f).ToString("f2");
           stringSize = e.Graphics.MeasureString(num, font);
           stringRect.Width = (int)stringSize.Width;
           // The label is right-aligned against the chart's left edge, inside the margin.
@@ -200,8 +200,7 @@ namespace LZW
 
     public Rectangle GetGraphRect()
     {
-      Size size = MARGIN;
-      return(new Rectangle(size.Width, MARGIN.Height, Width - MARGIN.Width, Height - MARGIN.Height - TEXT_HEIGHT));
+      return(new Rectangle(MARGIN.Width, MARGIN.Height, Width - MARGIN.Width, Height - MARGIN.Height - TEXT_HEIGHT));
     }
 
     public void Restore()
@@ -219,7 +218,7 @@ namespace LZW
       x = Math.Max(bounds.Left, Math.Min(x, bounds.Right));
       // Maps cursor position along the track to an offset: at the track's middle with 1000 pixels
       // of overflow the offset becomes 500.
-      float ratio = (float)(x-bounds.Left)/(float)bounds.Width;
+      float ratio = (float)(x-bounds.Left)/bounds.Width;
       int max = Statistics.GetInstance().SlotsWidth - GraphWidth;
       if (max<0) max = 0;
       int val = (int)(ratio * max);

@@ -143,7 +143,7 @@ namespace LZW
     public int SlotsWidth
     {
       // Total width of all slots in pixels: 20 files give 1000 pixels.
-      get { return((SLOT_WIDTH + 0)*StatList.Count); }
+      get { return(SLOT_WIDTH*StatList.Count); }
     }
 
     public  ArrayList StatList = new ArrayList();
@@ -226,8 +226,8 @@ namespace LZW
       float fBitScale = 12;
       float heightPerBit = inBarRect.Height / fBitScale;
       // Ten pixels of headroom keep the tallest bar and time point below the scroll strip.
-      double heightPerByte = (double)(inBarRect.Height-10) / (double)CompressInfo.MaxFileSize;
-      double heightPerSec = (double)(inBarRect.Height-10) / CompressInfo.MaxCompressTime;
+      double heightPerByte = (double)(inBarRect.Height-10) / CompressInfo.MaxFileSize;
+      double heightPerSec = (inBarRect.Height-10) / CompressInfo.MaxCompressTime;
 
       // Points are indexed by visible position, not by file, so a curve joins only neighbours that
       // are on screen.
@@ -320,9 +320,9 @@ namespace LZW
 
       // The scroll strip appears only when the slots are wider than the view.
       int max = GetInstance().SlotsWidth - bounds.Width;
-      if ((max > 0))
+      if (max > 0)
       {
-        float ratio = ((float)GraphPanel.GraphOffset)/(float)max;
+        float ratio = (float)GraphPanel.GraphOffset/max;
         Pen pen = new Pen(Color.FromArgb(140, 0, 0, 0), 1);
         SolidBrush brush = new SolidBrush(Color.FromArgb(140, Color.CadetBlue));
         g.FillRectangle(brush, bounds.Left+1, bounds.Top, bounds.Width-2, SCROLL_HEIGHT);
@@ -368,7 +368,7 @@ namespace LZW
         g.FillRectangle(barOutBrush[i], pLeg.X, pLeg.Y, marginX, marginX);
         g.DrawRectangle(Pens.Black, pLeg.X, pLeg.Y, marginX, marginX);
         pText.Y += boxHeight;
-        g.DrawString(""+((Variant)i).ToString(), font, Brushes.Black, pText);
+        g.DrawString(((Variant)i).ToString(), font, Brushes.Black, pText);
       }
       index += CompressInfo.NUM_METHODS;
       pText.Y += (int)(boxHeight*1.5);
